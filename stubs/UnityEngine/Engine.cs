@@ -83,8 +83,7 @@ namespace UnityEngine
         {
             List<GameObject> born = roots.SelectMany(Tree).ToList();
             objects.AddRange(born);
-            foreach (GameObject o in born.Where(o => o.activeInHierarchy))
-                foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Call(b, "Awake");
+            foreach (GameObject o in born.Where(o => o.activeInHierarchy)) Send(o, "Awake");
             return roots[0];
         }
 
@@ -125,16 +124,16 @@ namespace UnityEngine
                     if (d.x * d.x + d.y * d.y >= reach * reach) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
-                    Enter(a, b);
-                    Enter(b, a);
+                    Send(a.gameObject, "OnTriggerEnter2D", b);
+                    Send(b.gameObject, "OnTriggerEnter2D", a);
                 }
             touching = now;
         }
 
-        static void Enter(Collider2D self, Collider2D other)
+        // Calls a message on every behaviour of the object.
+        static void Send(GameObject o, string message, params object[] args)
         {
-            foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-                Call(b, "OnTriggerEnter2D", other);
+            foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Call(b, message, args);
         }
 
         static void Remove(Object obj)
