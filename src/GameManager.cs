@@ -11,9 +11,8 @@ public class GameManager : MonoBehaviour
         //can only call scene for restart after gameover boolean is active
       if(Input.GetKeyDown(KeyCode.R) && _gameOver == true)
       {
-        // Build index 0 is reloaded; this assumes the play scene sits at index 0, while MainMenu
-        // loads index 1.
-        SceneManager.LoadScene(0);
+        // Reloads the play scene, build index 1 as in MainMenu; the main menu sits at index 0.
+        SceneManager.LoadScene(1);
       } //if
 
     } //Update

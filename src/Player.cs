@@ -60,6 +60,11 @@ public class Player : MonoBehaviour
 
     private float _nextFire = 0.0f;
 
+    private int _tripleShotCount = 0; //pickups whose timer is still running
+
+    private int _speedUpCount = 0; //speed boosts still running
+    private float _prevSpeed; //speed before the first of the running boosts
+
 
      /// <summary>
      /// Resets the position to the origin, so any scene placement is overwritten.
@@ -69,7 +74,7 @@ public class Player : MonoBehaviour
         //assign script
         laserAudioRef = gameObject.GetComponent<AudioSource>();
         // Added to the thruster scale during a speed boost and taken off when it ends; stacked
-        // boosts keep adding and removing it.
+        // boosts each add and remove it.
         trusterScaleChange = new Vector3(0.2f, 0.2f, 0);
         /***position***/
         transform.position = new Vector3(0, 0, 0); //transform.position = default is a new vector 
@@ -154,7 +159,6 @@ public class Player : MonoBehaviour
         float offsetY = 0.8f; //Unity How to Fix Projectile Fire Position (use Z axis later on in course)
         Vector3 laserPos = new Vector3(transform.position.x, transform.position.y + offsetY, transform.position.z);
 
-          // Only the single shot sets _nextFire, so triple shot has no fire-rate limit.
           _nextFire = Time.time + _fireRate; //unity docs: Time.Time = the time at the beginning of this frame
                                      // _fireRate is the offset
 
@@ -167,6 +171,7 @@ public class Player : MonoBehaviour
           // The triple shot prefab spawns at the player's centre with no offsetY; the prefab's
           // children set their own offsets.
           Instantiate(_tripleshotPrefab, transform.position, Quaternion.identity);
+          _nextFire = Time.time + _fireRate;
       }//else if
 
         laserAudioRef.Play();
@@ -225,16 +230,18 @@ public class Player : MonoBehaviour
 
     public void EnableTripleShot(){
         _tripleshotactive = true;
+        _tripleShotCount++;
         powerUpAudio.Play();
         Debug.Log("Triple shot has been enabled!");
-        // Each pickup starts its own 5 s timer; an earlier timer can end a later pickup early.
+        // Each pickup starts its own 5 s timer; only the last timer running turns triple shot off.
         StartCoroutine(TripleShotPowerDownRoutine(5.0f));
     }//Triple Shot Powerup 
 
     IEnumerator TripleShotPowerDownRoutine(float lengthTime){
 
          yield return new WaitForSeconds(lengthTime);
-         _tripleshotactive = false;
+         if(--_tripleShotCount == 0)
+            _tripleshotactive = false;
          Debug.Log("Triple Shot time expired!");
 
     }//Triple Shot Powerup expiration for tripleshot in Laser
@@ -244,7 +251,8 @@ public class Player : MonoBehaviour
         //Hit is a public method that will be accessable to any script that has access to the Player script 
         //How the AABB works, Player collective to the box hits the collider for PowerUp and activats
 
-        float _prevSpeed = _speed;
+        if(_speedUpCount++ == 0)
+            _prevSpeed = _speed;
         _speed = 8.5f;
         trusterGameObj.transform.localScale += trusterScaleChange;
         powerUpAudio.Play();
@@ -259,7 +267,8 @@ public class Player : MonoBehaviour
     IEnumerator SpeedDownRoutine(float lengthTime, float _prevSpeed){
 
             yield return new WaitForSeconds(lengthTime);
-            _speed = _prevSpeed;
+            if(--_speedUpCount == 0)
+                _speed = _prevSpeed;
             trusterGameObj.transform.localScale -= trusterScaleChange;
             Debug.Log("Speed up expired.");
 

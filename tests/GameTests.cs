@@ -243,6 +243,11 @@ public class GameTests
         Assert.Equal(1f, Find("Thruster").transform.localScale.x, 2);
         Run("60 LeftArrow");
         Assert.Equal(3.5f, Ship.position.x, 2);
+        PickUp(1);
+        PickUp(1);
+        Run("310");
+        Run("60 LeftArrow");
+        Assert.Equal(-1.5f, Ship.position.x, 2);
     }
 
     [Fact]
@@ -275,12 +280,16 @@ public class GameTests
     }
 
     [Fact]
-    public void RestartLoadsTheMainMenuOnlyAfterGameOver()
+    public void RestartReloadsTheGameOnlyAfterGameOver()
     {
+        Run("60 RightArrow");
         Run("1 R");
-        Assert.NotNull(Find("Player"));
+        Assert.Equal(5f, Ship.position.x, 2);
+        Run("60 LeftArrow");
         LoseAllLives();
         Run("1 R");
-        Assert.NotNull(Find("Main_Menu_Canvas"));
+        Assert.Null(Find("Main_Menu_Canvas"));
+        Assert.Equal(0f, Ship.position.x, 2);
+        Assert.Equal("Lives_3", LivesSprite);
     }
 }
