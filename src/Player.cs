@@ -159,9 +159,6 @@ public class Player : MonoBehaviour
         float offsetY = 0.8f; //Unity How to Fix Projectile Fire Position (use Z axis later on in course)
         Vector3 laserPos = new Vector3(transform.position.x, transform.position.y + offsetY, transform.position.z);
 
-          _nextFire = Time.time + _fireRate; //unity docs: Time.Time = the time at the beginning of this frame
-                                     // _fireRate is the offset
-
       //Instantiate one than start adding stuff or modifing the prefab
       //allow the gameobject to start instantiated somewhere other than zero
       Instantiate(_laserPrefab, laserPos, Quaternion.identity);
@@ -171,8 +168,10 @@ public class Player : MonoBehaviour
           // The triple shot prefab spawns at the player's centre with no offsetY; the prefab's
           // children set their own offsets.
           Instantiate(_tripleshotPrefab, transform.position, Quaternion.identity);
-          _nextFire = Time.time + _fireRate;
       }//else if
+
+        _nextFire = Time.time + _fireRate; //unity docs: Time.Time = the time at the beginning of this frame
+                                   // _fireRate is the offset
 
         laserAudioRef.Play();
 
