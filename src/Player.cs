@@ -63,7 +63,7 @@ public class Player : MonoBehaviour
     private int _tripleShotCount = 0; //pickups whose timer is still running
 
     private int _speedUpCount = 0; //speed boosts still running
-    private float _prevSpeed; //speed before the first of the running boosts
+    private float _speedBeforeBoosts; //speed before the first of the running boosts
 
 
      /// <summary>
@@ -251,7 +251,7 @@ public class Player : MonoBehaviour
         //How the AABB works, Player collective to the box hits the collider for PowerUp and activats
 
         if(_speedUpCount++ == 0)
-            _prevSpeed = _speed;
+            _speedBeforeBoosts = _speed;
         _speed = 8.5f;
         trusterGameObj.transform.localScale += trusterScaleChange;
         powerUpAudio.Play();
@@ -259,7 +259,7 @@ public class Player : MonoBehaviour
 
         //Call a coroutine to wait until SpeedUp is done, than revert back to previous speed
 
-        StartCoroutine(SpeedDownRoutine(5.0f, _prevSpeed));
+        StartCoroutine(SpeedDownRoutine(5.0f, _speedBeforeBoosts));
 
     }//SpeedUp
 
