@@ -88,10 +88,10 @@ public class Enemy : MonoBehaviour
     /// further trigger.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other){
-        //Gameobject name is placed in a const for concatenation
-        const string objectName = "We hit: ";
+        //the message is placed in a const for concatenation with the Gameobject name
+        const string hitMessage = "We hit: ";
 
-        Debug.Log(objectName + other.transform.name);
+        Debug.Log(hitMessage + other.transform.name);
         //use tags to identify objects instead of names
 
         Animator enemyAnimator = gameObject.GetComponent<Animator>();
